@@ -24,10 +24,7 @@ public class ScrollGround : MonoBehaviour
             if (groundObjs[i].transform.localPosition.x <= -1)
             {
                 groundObjs[i].GetComponent<SpriteRenderer>().sprite = groundSprites[Random.Range(0, groundSprites.Length)];
-                // The flip is only ever set, never cleared, so a piece stays flipped after its
-                // first flip.
-                if (Random.Range(0, 2) == 0)
-                    groundObjs[i].GetComponent<SpriteRenderer>().flipX = true;
+                groundObjs[i].GetComponent<SpriteRenderer>().flipX = Random.Range(0, 2) == 0;
                 groundObjs[i].transform.position = rightMostPos;
             }
         }
