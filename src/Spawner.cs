@@ -23,18 +23,17 @@ public class Spawner : MonoBehaviour
     {
     isMole = false;
     moleJumpTriggered = false;
-        // The random index must match the order of the obstacles array and the enum: 1
-        // pterodactyl, 3 mole.
+        // The random index must match the order of the obstacles array and the enum.
         int obstacleIndex = Random.Range(0, 4);
         Vector3 spawnPos = transform.position;
-        if (obstacleIndex == 1) //pterodactyls
+        if (obstacleIndex == (int)ObstacleTypes.pterodactyl)
             spawnPos += new Vector3(0, 1);
         GameObject obstacle = Instantiate(obstacles[obstacleIndex], spawnPos, transform.rotation);
     // Obstacles copy the ground speed with its sign inverted, since Obstacle adds scrollSpeed to
     // x.
     obstacle.GetComponent<Obstacle>().scrollSpeed = -scrollGround.scrollSpeed;
         currentObstacle = obstacle;
-    if (obstacleIndex == 3) //mole
+    if (obstacleIndex == (int)ObstacleTypes.mole)
         isMole = true;
     }
     /// <summary>
